@@ -1,0 +1,6 @@
+public enum ActionFlags
+{
+    None,
+    Load,
+    Unload
+}
