@@ -745,14 +745,13 @@ public class CarParkGameRule : MonoBehaviour
         {
             nextLevelData.isunlcok = true;
         }
-        uiCtrl.SetWinInfo(moneyA, (int)(time * 30)
+        uiCtrl.SetWinInfo(moneyA, (int)time * 30
             , "x" + star
             , "x" + (int)time
             , "x" + Main.Sington().GetNowLevelData(level).money
             , "x" + 30);
         // The time bonus is 30 coins per whole second left. The cast comes before the multiply, so
-        // 12.9 s gives 360. The display above shows the same value, because it casts after
-        // multiplying and 12.9 × 30 = 387.
+        // 12.9 s gives 360, and the display above shows the same value.
         Main.Sington().GetUserData().money += moneyA + (int)time * 30;
 
         DOVirtual.DelayedCall(winTime, () =>

@@ -408,8 +408,12 @@ public class Garage : ZallalinComponent
     }
     void TouchMove()
     {
-        // flag is never set to true in this class, so swipe paging only works if something else
-        // sets it. A horizontal drag of more than 0.5 world units turns one page per gesture.
+        // A press starts a gesture; a horizontal drag of more than 0.5 world units turns one page
+        // per gesture.
+        if (Input.GetMouseButtonDown(0))
+        {
+            flag = true;
+        }
         if (flag == true)
         {
             if (Input.GetMouseButtonDown(0))

@@ -11,6 +11,7 @@ public class UITween : MonoBehaviour
 
     public bool isShow;
     public float showTime = 0.3f;
+    bool moving;
 
     void Awake()
     {
@@ -26,17 +27,25 @@ public class UITween : MonoBehaviour
     public void Show()
     {
         isShow = true;
+        moving = true;
     }
 
     public void Hide()
     {
         isShow = false;
+        moving = true;
     }
 
     void Update()
     {
+        // Only a running show or hide sets the scale, so other scripts may scale the panel too.
+        if (!moving)
+        {
+            return;
+        }
         Vector3 target = isShow ? Vector3.one : Vector3.zero;
         transform.localScale = Vector3.MoveTowards(transform.localScale, target, Time.unscaledDeltaTime / showTime * 1.8f);
+        moving = transform.localScale != target;
     }
 
     static List<UITween> Find(string name)
@@ -65,7 +74,8 @@ public class UITween : MonoBehaviour
     {
         foreach (UITween t in Find(name))
         {
-            t.Show();
+            t.isShow = true;
+            t.moving = false;
             t.transform.localScale = Vector3.one;
         }
     }
@@ -74,7 +84,8 @@ public class UITween : MonoBehaviour
     {
         foreach (UITween t in Find(name))
         {
-            t.Hide();
+            t.isShow = false;
+            t.moving = false;
             t.transform.localScale = Vector3.zero;
         }
     }

@@ -144,7 +144,8 @@ namespace UnityEngine
             this.url = url;
             task = client.GetByteArrayAsync(url);
         }
-        public bool isDone { get { return task.IsCompleted; } }
+        /// <summary>The network answers at once here: the first look waits for the reply (10 s at most).</summary>
+        public bool isDone { get { ((System.IAsyncResult)task).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(10)); return true; } }
         public string error { get { return task.IsFaulted ? task.Exception.InnerException.Message : null; } }
         public byte[] bytes { get { task.Wait(TimeSpan.FromSeconds(10)); return task.Status == TaskStatus.RanToCompletion ? task.Result : new byte[0]; } }
         public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
