@@ -132,6 +132,8 @@ public static class Host
             if (s != null) o.WriteLine("slider " + g.name + ": " + s.value.ToString("0.00"));
             var tg = g.GetComponent<Toggle>();
             if (tg != null) o.WriteLine("toggle " + g.name + ": " + (tg.isOn ? "on" : "off"));
+            var pit = g.GetComponent<PitArea>();
+            if (pit != null) o.WriteLine("load " + g.name + ": " + pit.value.ToString("0.00"));
             var u = g.GetComponent<UITween>();
             if (u != null) o.WriteLine("panel " + g.name + ": " + (u.isShow ? "shown" : "hidden"));
         }

@@ -107,7 +107,7 @@ namespace UnityEngine
             {
                 var starting = Behaviours().Where(b => !b.started).ToList();
                 if (starting.Count == 0) break;
-                foreach (var b in starting) if (!b.started && !b.destroyed && b.isActiveAndEnabled) { b.started = true; Send(b, "Start"); }
+                foreach (var b in starting) if (!b.started && !b.destroyed && b.isActiveAndEnabled && !Doomed(b)) { b.started = true; Send(b, "Start"); }
             }
             Each("FixedUpdate");
             Each("Update");
@@ -127,6 +127,13 @@ namespace UnityEngine
             Each("OnGUI");
             EndOfFrame();
         }
+
+        /// <summary>Marked for destruction this frame: it gets no Start.</summary>
+        static bool Doomed(Component c)
+        {
+            return pendingDestroy.Contains(c) || pendingDestroy.OfType<GameObject>().Any(g => IsChild(c.transform, g.transform));
+        }
+        static bool IsChild(Transform t, Transform root) { for (; t != null; t = t.parent) if (t == root) return true; return false; }
 
         static IEnumerable<Behaviour> Behaviours()
         {
