@@ -101,11 +101,11 @@ public static class Host
         if (found.Count < nth) throw new ArgumentException("no active " + typeName + (objectName == null ? "" : " on " + objectName));
         var component = found[nth - 1];
         var method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-            .Where(m => m.Name == methodName && m.GetParameters().Count(p => !p.IsOptional) <= args.Count && m.GetParameters().Length >= args.Count)
+            .Where(m => m.Name == methodName && m.GetParameters().Length >= args.Count)
             .OrderBy(m => Math.Abs(m.GetParameters().Length - args.Count)).FirstOrDefault();
         if (method == null) throw new ArgumentException(typeName + " has no public " + methodName + " for " + args.Count + " arguments");
         var ps = method.GetParameters();
-        var values = ps.Select((p, i) => i < args.Count ? Convert(args[i], p.ParameterType) : p.IsOptional ? p.DefaultValue : null).ToArray();
+        var values = ps.Select((p, i) => i < args.Count ? Convert(args[i], p.ParameterType) : p.IsOptional ? p.DefaultValue : p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray();
         return method.Invoke(component, values);
     }
 
