@@ -148,6 +148,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value, options, true); }
         void SendMessage(string methodName, object value, SendMessageOptions options, bool hasArg)
         {
+            if (destroyed) throw new InvalidOperationException("The GameObject '" + name + "' has been destroyed but you are still trying to access it.");
             bool found = false;
             foreach (var c in components.ToList())
                 if (c is MonoBehaviour && !c.destroyed)
