@@ -21,7 +21,6 @@ public class Loading : MonoBehaviour
         progress += Time.unscaledDeltaTime / loadTime;
         if (progress >= 1 && targetScene != null)
         {
-            ChangeScene.lastSceneName = Application.loadedLevelName;
             Application.LoadLevel(targetScene);
             targetScene = null;
         }
