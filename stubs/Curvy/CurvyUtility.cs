@@ -11,10 +11,9 @@ namespace FluffyUnderware.Curvy.Utils
 {
     public static class CurvyUtility
     {
-        static bool editorTiming;
-        /// <summary>The frame's delta, or a fixed editor step once SetEditorTiming was called this frame.</summary>
-        public static float DeltaTime { get { return editorTiming ? 0.01f : Time.deltaTime; } }
-        public static void SetEditorTiming() { editorTiming = !Application.isPlaying; }
+        /// <summary>The frame's delta time; the player has no editor timing.</summary>
+        public static float DeltaTime { get { return Time.deltaTime; } }
+        public static void SetEditorTiming() { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -11,7 +11,6 @@ namespace UnityEngine
         public Material(Material source) { name = source.name; color = source.color; foreach (var t in source.textures) textures[t.Key] = t.Value; }
         public void SetTexture(string property, Texture texture) { textures[property] = texture; }
         public Texture GetTexture(string property) { Texture t; return textures.TryGetValue(property, out t) ? t : null; }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
     }
 
     public class Renderer : Component
@@ -29,7 +28,6 @@ namespace UnityEngine
             }
             set { sharedMaterial = value; instanced = true; }
         }
-        public bool isVisible;
     }
     public class MeshRenderer : Renderer { }
 
@@ -42,12 +40,11 @@ namespace UnityEngine
     public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity, centerOfMass;
+        public Vector3 velocity, centerOfMass;
         public RigidbodyConstraints constraints;
-        public bool isKinematic;
     }
 
-    public class Collider : Component { public bool isTrigger, enabled = true; }
+    public class Collider : Component { }
     public class BoxCollider : Collider { }
     public class WheelCollider : Collider
     {
@@ -82,6 +79,4 @@ namespace UnityEngine
         /// <summary>No projection here: one world unit for every hundred pixels.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 p) { return new Vector3(p.x / 100, p.y / 100, p.z); }
     }
-
-    public class ParticleSystem : Component { }
 }

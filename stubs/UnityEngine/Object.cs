@@ -73,7 +73,6 @@ namespace UnityEngine
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum PrimitiveType { Cube }
 
     public sealed class GameObject : Object
     {
@@ -82,7 +81,6 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -162,7 +160,6 @@ namespace UnityEngine
             if (name.Contains("/")) name = name.Substring(name.LastIndexOf('/') + 1);
             return Engine.objects.FirstOrDefault(g => g.live && g.name == name && g.activeInHierarchy);
         }
-        public static GameObject CreatePrimitive(PrimitiveType type) { var g = new GameObject(type.ToString()); g.AddComponent<MeshRenderer>(); g.AddComponent<BoxCollider>(); return g; }
     }
 
     public class Component : Object
@@ -204,23 +201,18 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, at = Time.time + time, repeat = repeatRate }); }
         public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == (object)this); }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == (object)this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.target == (object)this && i.method == methodName); }
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
         public static void print(object message) { Debug.Log(message); }
     }
 
     public class Coroutine { internal MonoBehaviour owner; internal IEnumerator routine; internal Func<bool> wait; }
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Method)] public class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
     [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
     public abstract class PropertyAttribute : Attribute { }
 
     /// <summary>Copies a whole hierarchy, pointing references into it at the copies (Instantiate).</summary>
@@ -248,7 +240,7 @@ namespace UnityEngine
         static GameObject Copy(GameObject src, Transform parent, Dictionary<object, object> map)
         {
             var go = new GameObject(src.name + (parent == null ? "(Clone)" : ""));
-            go.tag = src.tag; go.layer = src.layer;
+            go.tag = src.tag;
             map[src] = go; map[src.transform] = go.transform;
             go.transform.parentField = parent;
             if (parent != null) parent.children.Add(go.transform);

@@ -12,7 +12,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime, unscaledDeltaTime, time, unscaledTime, timeSinceLevelLoad, timeScale = 1;
-        public static float fixedDeltaTime = 0.02f;
         public static int frameCount;
     }
 
@@ -21,25 +20,21 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), next = new HashSet<KeyCode>();
-        static bool mouseDown, mouseUp, mouseHeld, nextDown, nextUp;
+        static bool mouseDown, mouseUp, nextDown, nextUp;
         public static Vector3 mousePosition;
 
         internal static void Press(KeyCode k) { next.Add(k); }
         internal static void Mouse(bool pressed) { if (pressed) nextDown = true; else nextUp = true; }
-        internal static void Clear() { down.Clear(); next.Clear(); mouseDown = mouseUp = mouseHeld = nextDown = nextUp = false; }
+        internal static void Clear() { down.Clear(); next.Clear(); mouseDown = mouseUp = nextDown = nextUp = false; }
         /// <summary>What the host pressed before this frame counts during it, and only then.</summary>
         internal static void NewFrame()
         {
             down.Clear(); down.UnionWith(next); next.Clear();
             mouseDown = nextDown; mouseUp = nextUp; nextDown = nextUp = false;
-            if (mouseDown) mouseHeld = true;
-            if (mouseUp) mouseHeld = false;
         }
         public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
         public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }
         public static bool GetMouseButtonUp(int b) { return b == 0 && mouseUp; }
-        public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
-        public static float GetAxis(string axis) { return 0; }
     }
 
     public static class Screen
@@ -52,7 +47,6 @@ namespace UnityEngine
     {
         public static string loadedLevelName = "";
         public static bool isPlaying { get { return true; } }
-        public static string persistentDataPath { get { return AppContext.BaseDirectory; } }
         public static void LoadLevel(string name) { StandIn.pendingLevel = name; }
         public static void Quit() { StandIn.QuitRequested = true; Debug.Log("Application.Quit"); }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }

@@ -43,7 +43,6 @@ namespace UnityEngine
         }
         public void Translate(float x, float y, float z) { position += rotation * new Vector3(x, y, z); }
         public void Translate(Vector3 v) { position += rotation * v; }
-        public void Rotate(Vector3 euler) { localRotationField = localRotationField * Quaternion.Euler(euler); }
         public void LookAt(Transform target) { forward = target.position - position; }
 
         public Transform parent { get { return parentField; } set { SetParent(value, true); } }
@@ -60,7 +59,6 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int i) { return children[i]; }
         public int GetSiblingIndex() { return parentField == null ? 0 : parentField.children.IndexOf(this); }
-        public void SetAsLastSibling() { if (parentField != null) { parentField.children.Remove(this); parentField.children.Add(this); } }
         public Transform Find(string n)
         {
             Transform t = this;
