@@ -46,7 +46,6 @@ namespace UnityEngine
     public static class Application
     {
         public static string loadedLevelName = "";
-        public static bool isPlaying { get { return true; } }
         public static void LoadLevel(string name) { StandIn.pendingLevel = name; }
         public static void Quit() { StandIn.QuitRequested = true; Debug.Log("Application.Quit"); }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
