@@ -104,9 +104,23 @@ public static class Host
             .Where(m => m.Name == methodName && m.GetParameters().Length >= args.Count)
             .OrderBy(m => Math.Abs(m.GetParameters().Length - args.Count)).FirstOrDefault();
         if (method == null) throw new ArgumentException(typeName + " has no public " + methodName + " for " + args.Count + " arguments");
+        if (StoreAnswers.Contains(typeName + "." + methodName)) throw new ArgumentException(typeName + "." + methodName + " is the store's answer, not a button");
+        var buttons = StandIn.ButtonsFor(component, methodName);
+        if (buttons.Count > 0 && !buttons.Any(b => b.enabled && b.interactable && b.gameObject.activeInHierarchy && Shown(b.transform)))
+            throw new ArgumentException("the button for " + typeName + "." + methodName + " is hidden or locked");
         var ps = method.GetParameters();
         var values = ps.Select((p, i) => i < args.Count ? Convert(args[i], p.ParameterType) : p.IsOptional ? p.DefaultValue : p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray();
         return method.Invoke(component, values);
+    }
+
+    /// <summary>What only the store calls back; no player can press it.</summary>
+    static readonly HashSet<string> StoreAnswers = new HashSet<string> { "ZallalinSDK.OnBuy", "Garage.BuySucceeded", "SceneButton.BuySucceeded", "ZallalinSDK.CloseAdMobeInterstitialAllTheTime" };
+
+    /// <summary>Not at zero scale, nor under a parent at zero scale.</summary>
+    static bool Shown(Transform t)
+    {
+        for (; t != null; t = t.parent) if (t.localScale == Vector3.zero) return false;
+        return true;
     }
 
     static object Convert(string s, Type t)

@@ -24,6 +24,10 @@ public static class Scenes
         g.AddComponent<UITween>().isShow = shown;
         return g;
     }
+    static void Buttons(GameObject panel, MonoBehaviour target, params string[] methods)
+    {
+        foreach (var m in methods) StandIn.Wire(Go(m + "Button", panel), target, m);
+    }
     static Collider Box(string name, GameObject parent) { return Go(name, parent).AddComponent<BoxCollider>(); }
     static Material Mat(string name) { return new Material { name = name }; }
     static Sprite Art(string name) { return Resources.Load<Sprite>(name); }
@@ -147,8 +151,8 @@ public static class Scenes
         button.view = Img("View", card);
         button.lockImage = Img("Lock", card);
         button.outLine = Img("OutLine", card);
-        button.buyButton = Go("BuyButton", card);
-        button.buyButton2 = Go("BuyButton2", card);
+        button.buyButton = StandIn.Wire(Go("BuyButton", card), button, "OnBuy").gameObject;
+        button.buyButton2 = StandIn.Wire(Go("BuyButton2", card), button, "OnBuyByRealMoney").gameObject;
         button.tapToEnter = Img("TapToEnter", card);
         button.zoomInPosition = centre;
         button.zoomOutPosition = side;
@@ -183,8 +187,8 @@ public static class Scenes
         var garage = Go("Garage", canvas).AddComponent<global::Garage>();
         garage.busSpace = Go("BusSpace").transform;
         garage.ccamera = cam.transform;
-        garage.rightButton = Go("RightButton", canvas);
-        garage.leftButton = Go("LeftButton", canvas);
+        garage.rightButton = StandIn.Wire(Go("RightButton", canvas), garage, "OnRight").gameObject;
+        garage.leftButton = StandIn.Wire(Go("LeftButton", canvas), garage, "OnLeft").gameObject;
         garage.carNeedMoney = Txt("CarNeedMoney", canvas);
         garage.paints = Items(canvas, "Paint", ItemBuyButton.ItemType.paint);
         garage.wheels = Items(canvas, "Wheel", ItemBuyButton.ItemType.wheel);
@@ -224,7 +228,7 @@ public static class Scenes
     {
         var daily = Go("DailyBonus", canvas, false);
         var ctrl = daily.AddComponent<DailyBonusCtrl>();
-        ctrl.closeButton = Go("CloseButton", daily);
+        ctrl.closeButton = StandIn.Wire(Go("CloseButton", daily), ctrl, "Close").gameObject;
         ctrl.list = new DayItem[5];
         for (int i = 0; i < 5; i++)
         {
@@ -281,7 +285,7 @@ public static class Scenes
         rule.hasShowLevelOneTipList = Enumerable.Repeat(false, 9).ToList();
         rule.hasShowLevelTwoTipList = Enumerable.Repeat(false, 9).ToList();
         var unload = Panel("UnLoadff", canvas, true);
-        rule.unloadBtn = unload.AddComponent<Button>();
+        rule.unloadBtn = StandIn.Wire(unload, rule, "PressUnloadBtn");
         var mission = Go("InGameMission").AddComponent<InGameMission>();
         rule.ingameMission = mission;
         var arrowCube = Go("ArrowCube");
@@ -316,6 +320,9 @@ public static class Scenes
         ui.starRatioInfo = Txt("StarRatio", ui.win);
         ui.timeCountInfo = Txt("TimeCount", ui.win);
         ui.timeRationInfo = Txt("TimeRatio", ui.win);
+        Buttons(ui.win, rule, "OnNextLevel", "OnReset", "OnLevelSelect", "OnMenu");
+        Buttons(ui.fail, rule, "OnReset", "OnLevelSelect", "OnMenu");
+        Buttons(ui.pause, rule, "HidePause", "OnReset", "OnLevelSelect", "OnMenu");
         Panel("Star1", ui.win); Panel("Star2", ui.win); Panel("Star3", ui.win); Panel("winOver", ui.win);
         ui.blackmask = Img("BlackMask", canvas).gameObject;
         var sliders = Go("LoaderSliders", canvas);
@@ -324,11 +331,11 @@ public static class Scenes
         ui.crankSlider = Go("CrankSlider", ui.crankSliderMask).AddComponent<Slider>();
         ui.shovelSlider = Go("ShovelSlider", ui.shovelSliderMask).AddComponent<Slider>();
         ui.CrankObj = Go("CrankButtons", canvas);
-        ui.CrankDown = Go("CrankDown", ui.CrankObj);
-        Go("CrankUp", ui.CrankObj);
+        ui.CrankDown = StandIn.Wire(Go("CrankDown", ui.CrankObj), ui, "OnCrankDown").gameObject;
+        StandIn.Wire(Go("CrankUp", ui.CrankObj), ui, "OnCrankUp");
         ui.ShovelObj = Go("ShovelButtons", canvas);
-        ui.ShovelDown = Go("ShovelDown", ui.ShovelObj);
-        Go("ShovelUp", ui.ShovelObj);
+        ui.ShovelDown = StandIn.Wire(Go("ShovelDown", ui.ShovelObj), ui, "OnShovelDown").gameObject;
+        StandIn.Wire(Go("ShovelUp", ui.ShovelObj), ui, "OnShovelUp");
         ui.missionInfo = Go("MissionInfo", canvas).AddComponent<ImageSlot>();
         ui.missionInfo.images = new[] { Img("Load1", ui.missionInfo.gameObject), Img("Load2", ui.missionInfo.gameObject) };
         ui.missionInfo.FreshInfo(0);

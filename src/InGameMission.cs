@@ -9,7 +9,7 @@ using GameDataEditor;
 public class InGameMission : MonoBehaviour
 {
     public int nowmMissionNumber;
-    public int allMissionNumber = 2;
+    public int allMissionNumber = 1;
     public int nowstoneMissionNumber;
     public int allStoneMissionNumber = 1;
 

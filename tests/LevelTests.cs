@@ -35,7 +35,7 @@ public class LevelTests : Game
     }
 
     [Fact]
-    public void LoadsDeliveredToTheBaysWinTheLevel()
+    public void ALoadDumpedAtTheBayWinsTheLevel()
     {
         var rule = StartLevel(1);
         Run("click CarParkUICtrl.OnCrankDown", "wait 3.5");
@@ -45,9 +45,8 @@ public class LevelTests : Game
         Run("click CarParkUICtrl.OnShovelDown", "wait 2.5");
         Assert.True(rule.truckIsFull && rule.userLoader.canControl);
         Run("leave LoaderArea DumpTruckArea", "click CarParkGameRule.ChangeToTruck", "touch ParkCube Bay1Center", "wait 2.5", "click CarParkGameRule.PressUnloadBtn", "wait 2.5");
-        Assert.Contains("text MissionNumber: 1/2", Screen());
+        Assert.Contains("text MissionNumber: 1/1", Screen());
         Assert.False(rule.truckIsFull);
-        DeliverLoad(2);
         Run("wait 4");
         Assert.Contains("panel win: shown", Screen());
         Assert.Contains("panel Star3: shown", Screen());
@@ -97,16 +96,16 @@ public class LevelTests : Game
     public void MenuLevelSelectRetryAndNextLeaveTheLevel()
     {
         StartLevel(1);
-        Run("click CarParkGameRule.OnReset", "wait 1.2");
+        Run("click CarParkGameRule.ShowPause", "wait 0.5", "click CarParkGameRule.OnReset", "wait 1.2");
         Assert.Contains("scene: ingame", Screen());
-        Run("click CarParkGameRule.OnLevelSelect", "wait 1.2");
+        Run("wait 3.2", "click CarParkGameRule.ShowPause", "wait 0.5", "click CarParkGameRule.OnLevelSelect", "wait 1.2");
         Assert.Contains("scene: Garage", Screen());
-        StartLevel(1);
-        Run("click CarParkGameRule.OnNextLevel", "wait 1.2");
+        StartLevel(1).gameObject.SendMessage("ShowWinUI");
+        Run("wait 0.5", "click CarParkGameRule.OnNextLevel", "wait 1.2");
         Assert.Equal(2, User.nowlevel);
         Assert.Contains("scene: Garage", Screen());
         StartLevel(1);
-        Run("click CarParkGameRule.OnMenu", "wait 1.2");
+        Run("click CarParkGameRule.ShowPause", "wait 0.5", "click CarParkGameRule.OnMenu", "wait 1.2");
         Assert.Contains("scene: Cover", Screen());
     }
 

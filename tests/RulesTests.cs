@@ -47,13 +47,12 @@ public class RulesTests : Game
     [Fact]
     public void TheLastLevelHasNoNextAndANextOnAnotherMapGoesToTheMapSelect()
     {
-        var rule = StartLevel(6);
-        rule.gameObject.SendMessage("ShowWinUI");
+        StartLevel(6).gameObject.SendMessage("ShowWinUI");
         Assert.Null(Main.Sington().GetNowLevelData(7));
-        Run("click CarParkGameRule.OnNextLevel", "wait 1.2");
+        Run("wait 0.5", "click CarParkGameRule.OnNextLevel", "wait 1.2");
         Assert.Contains("scene: Cover", Screen());
-        StartLevel(3);
-        Run("click CarParkGameRule.OnNextLevel", "wait 1.2");
+        StartLevel(3).gameObject.SendMessage("ShowWinUI");
+        Run("wait 0.5", "click CarParkGameRule.OnNextLevel", "wait 1.2");
         Assert.Contains("scene: SceneSelect", Screen());
         Assert.Equal(3, User.nowlevel);
     }
@@ -110,5 +109,28 @@ public class RulesTests : Game
         rule.SetVehicleFreeze();
         Run("click CarParkGameRule.CameraNextChange");
         Assert.Equal("Camera1", rule.followCamera.nowView);
+    }
+
+    [Fact]
+    public void TheUnloadButtonIsRefusedBeforeParkingAndAfterItsPressAtASecondBay()
+    {
+        var rule = StartLevel(1);
+        rule.ingameMission.allMissionNumber = 2;
+        Run("click CarParkGameRule.ChangeToTruck");
+        Assert.Throws<ArgumentException>(() => Run("click CarParkGameRule.PressUnloadBtn"));
+        DeliverLoad(1);
+        Assert.Contains("text MissionNumber: 1/2", Screen());
+        Run("click CarParkGameRule.ChangeToTruck", "leave ParkCube Bay1Center", "touch ParkCube Bay2Center", "wait 2.5");
+        Assert.True(rule.unloadBtn.gameObject.activeInHierarchy);
+        Assert.Throws<ArgumentException>(() => Run("click CarParkGameRule.PressUnloadBtn"));
+    }
+
+    [Fact]
+    public void TheStoresPaidAnswerIsNoButton()
+    {
+        Open("SceneSelect");
+        Run("click SceneCard1/SceneButton.OnClick", "wait 0.5", "click SceneCard1/SceneButton.OnBuyByRealMoney");
+        Assert.Throws<ArgumentException>(() => Run("click ZallalinSDK.OnBuy"));
+        Assert.False(Map("map2").isunlcok);
     }
 }

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using UnityEngine.UI;
 
 namespace UnityEngine
 {
@@ -249,6 +250,21 @@ namespace UnityEngine
         public static void ApplicationPause(bool paused)
         {
             foreach (var b in Engine.components.OfType<MonoBehaviour>().ToList()) if (!b.destroyed) Engine.Call(b, "OnApplicationPause", new object[] { paused });
+        }
+
+        /// <summary>Puts a Button on the object, its click wired to that method as the inspector would.</summary>
+        public static Button Wire(GameObject g, MonoBehaviour target, string method)
+        {
+            var b = g.AddComponent<Button>();
+            b.clickTarget = target;
+            b.clickMethod = method;
+            return b;
+        }
+
+        /// <summary>The live buttons whose click is wired to that method of that component, active or not.</summary>
+        public static List<Button> ButtonsFor(MonoBehaviour target, string method)
+        {
+            return Objects.SelectMany(g => g.GetComponents<Button>()).Where(b => b.clickTarget == target && b.clickMethod == method).ToList();
         }
 
         public static IEnumerable<GameObject> Objects { get { return Engine.objects.Where(g => g.live).ToList(); } }

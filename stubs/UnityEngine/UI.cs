@@ -44,7 +44,12 @@ namespace UnityEngine.UI
     }
 
     public class Selectable : UIBehaviour { public bool interactable = true; }
-    public class Button : Selectable { }
+    public class Button : Selectable
+    {
+        // The inspector's persistent onClick call: a component and the name of its public method.
+        [SerializeField] internal MonoBehaviour clickTarget;
+        [SerializeField] internal string clickMethod;
+    }
     public class Toggle : Selectable
     {
         public bool isOn = true;
