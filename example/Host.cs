@@ -46,7 +46,10 @@ public static class Host
         var w = Words(line);
         switch (w[0])
         {
-            case "click": Click(w[1], w.Skip(2).ToList()); StandIn.Step(Frame); return "";
+            case "click": var result = Click(w[1], w.Skip(2).ToList()); StandIn.Step(Frame); return result == null ? "" : result + "\n";
+            case "tap": Tap(w[1]); StandIn.Step(Frame); return "";
+            case "visible": StandIn.Visible(Named(w[1]).GetComponent<Renderer>(), w[2] == "on"); StandIn.Step(Frame); return "";
+            case "pause": StandIn.ApplicationPause(w[1] == "on"); StandIn.Step(Frame); return "";
             case "key": StandIn.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); StandIn.Step(Frame); return "";
             case "mouse": Mouse(F(w[1]), F(w[2]), F(w[1]), F(w[2])); return "";
             case "drag": Mouse(F(w[1]), F(w[2]), F(w[3]), F(w[4])); return "";
@@ -75,6 +78,21 @@ public static class Host
         StandIn.Step(Frame);
     }
 
+    static GameObject Named(string name)
+    {
+        var g = StandIn.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+        if (g == null) throw new ArgumentException("no active object named " + name);
+        return g;
+    }
+
+    /// <summary>A tap on a toggle flips it, which calls the handler wired to it.</summary>
+    static void Tap(string name)
+    {
+        var t = Named(name).GetComponent<Toggle>();
+        if (t == null || !Usable(t)) throw new ArgumentException("no shown, interactable toggle named " + name);
+        t.isOn = !t.isOn;
+    }
+
     static Collider Collider(string name)
     {
         var g = StandIn.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy && o.GetComponent<Collider>() != null);
@@ -82,7 +100,7 @@ public static class Host
         return g.GetComponent<Collider>();
     }
 
-    /// <summary>A button wired to a public method: [object[#n]/]Type.Method, args converted to its parameters.</summary>
+    /// <summary>A button wired to a public method: [object[#n]/]Type.Method, args converted to its parameters; or a public static method.</summary>
     public static object Click(string target, IList<string> args)
     {
         string objectName = null;
@@ -96,17 +114,25 @@ public static class Host
         }
         var dot = target.LastIndexOf('.');
         string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
-        var found = StandIn.Objects.Where(g => g.activeInHierarchy && (objectName == null || g.name == objectName))
-            .SelectMany(g => g.GetComponents<MonoBehaviour>()).Where(c => c.GetType().Name == typeName).ToList();
-        if (found.Count < nth) throw new ArgumentException("no active " + typeName + (objectName == null ? "" : " on " + objectName));
-        var component = found[nth - 1];
-        var method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+        MonoBehaviour component = null;
+        var type = typeof(Main).Assembly.GetType(typeName);
+        var flags = BindingFlags.Static | BindingFlags.Public;
+        if (type == null || objectName != null || !type.GetMethods(flags).Any(m => m.Name == methodName))
+        {
+            var found = StandIn.Objects.Where(g => g.activeInHierarchy && (objectName == null || g.name == objectName))
+                .SelectMany(g => g.GetComponents<MonoBehaviour>()).Where(c => c.GetType().Name == typeName).ToList();
+            if (found.Count < nth) throw new ArgumentException("no active " + typeName + (objectName == null ? "" : " on " + objectName));
+            component = found[nth - 1];
+            type = component.GetType();
+            flags = BindingFlags.Instance | BindingFlags.Public;
+        }
+        var method = type.GetMethods(flags)
             .Where(m => m.Name == methodName && m.GetParameters().Length >= args.Count)
             .OrderBy(m => Math.Abs(m.GetParameters().Length - args.Count)).FirstOrDefault();
         if (method == null) throw new ArgumentException(typeName + " has no public " + methodName + " for " + args.Count + " arguments");
         if (StoreAnswers.Contains(typeName + "." + methodName)) throw new ArgumentException(typeName + "." + methodName + " is the store's answer, not a button");
-        var buttons = StandIn.ButtonsFor(component, methodName);
-        if (buttons.Count > 0 && !buttons.Any(b => b.enabled && b.interactable && b.gameObject.activeInHierarchy && Shown(b.transform)))
+        var buttons = component == null ? new List<Button>() : StandIn.ButtonsFor(component, methodName);
+        if (buttons.Count > 0 && !buttons.Any(Usable))
             throw new ArgumentException("the button for " + typeName + "." + methodName + " is hidden or locked");
         var ps = method.GetParameters();
         var values = ps.Select((p, i) => i < args.Count ? Convert(args[i], p.ParameterType) : p.IsOptional ? p.DefaultValue : p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray();
@@ -115,6 +141,8 @@ public static class Host
 
     /// <summary>What only the store calls back; no player can press it.</summary>
     static readonly HashSet<string> StoreAnswers = new HashSet<string> { "ZallalinSDK.OnBuy", "Garage.BuySucceeded", "SceneButton.BuySucceeded", "ZallalinSDK.CloseAdMobeInterstitialAllTheTime" };
+
+    static bool Usable(Selectable s) { return s.enabled && s.interactable && s.gameObject.activeInHierarchy && Shown(s.transform); }
 
     /// <summary>Not at zero scale, nor under a parent at zero scale.</summary>
     static bool Shown(Transform t)
@@ -126,18 +154,45 @@ public static class Host
     static object Convert(string s, Type t)
     {
         if (t.IsEnum) return Enum.Parse(t, s, true);
+        var element = t.IsArray ? t.GetElementType() : t;
+        if (typeof(UnityEngine.Object).IsAssignableFrom(element))
+        {
+            // Objects are given by their names, comma-separated for an array.
+            var objects = s.Split(',').Select(n => element == typeof(GameObject) ? (object)Named(n) : Named(n).GetComponent(element)).ToArray();
+            if (!t.IsArray) return objects[0];
+            var array = Array.CreateInstance(element, objects.Length);
+            Array.Copy(objects, array, objects.Length);
+            return array;
+        }
         return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>What a player would see: the scene, money, each active text, image, slider, toggle and panel.</summary>
+    /// <summary>What a player would see: the scene, money, the level's camera, vehicle, light and materials,
+    /// each active text, image, slider, toggle and panel not at zero scale, and each panel's state.</summary>
     public static string Screen()
     {
         var o = new StringWriter();
         o.WriteLine("scene: " + Application.loadedLevelName);
         var main = UnityEngine.Object.FindObjectOfType<Main>();
         if (main != null) o.WriteLine("money: " + main.GetUserData().money);
+        var rule = UnityEngine.Object.FindObjectOfType<CarParkGameRule>();
+        if (rule != null && rule.userCar != null)
+        {
+            var follow = rule.followCamera;
+            o.WriteLine("camera: " + follow.nowView + " on " + (follow.target == null ? "nothing" : follow.target.root.name));
+            o.WriteLine("driving: " + (rule.userCar.canControl ? rule.userCar.name : rule.userLoader.canControl ? rule.userLoader.name : "nothing"));
+        }
+        var light = GameObject.Find("Directional light");
+        if (light != null) o.WriteLine("light: " + light.GetComponent<Light>().intensity.ToString("0.00"));
+        var changer = UnityEngine.Object.FindObjectOfType<SceneChanger>();
+        if (changer != null)
+            foreach (var m in new[] { changer.road, changer.cliff, changer.two, changer.ground, changer.bottom })
+                o.WriteLine("material " + m.name + ": " + (m.GetTexture("_MainTex") == null ? "none" : m.GetTexture("_MainTex").name));
         foreach (var g in StandIn.Objects.Where(g => g.activeInHierarchy))
         {
+            var u = g.GetComponent<UITween>();
+            if (u != null) o.WriteLine("panel " + g.name + ": " + (u.isShow ? "shown" : "hidden"));
+            if (!Shown(g.transform)) continue;
             var t = g.GetComponent<Text>();
             if (t != null && t.enabled && t.text != "") o.WriteLine("text " + g.name + ": " + t.text.Replace("\n", " / "));
             var i = g.GetComponent<Image>();
@@ -148,8 +203,6 @@ public static class Host
             if (tg != null) o.WriteLine("toggle " + g.name + ": " + (tg.isOn ? "on" : "off"));
             var pit = g.GetComponent<PitArea>();
             if (pit != null) o.WriteLine("load " + g.name + ": " + pit.value.ToString("0.00"));
-            var u = g.GetComponent<UITween>();
-            if (u != null) o.WriteLine("panel " + g.name + ": " + (u.isShow ? "shown" : "hidden"));
         }
         if (StandIn.GuiText != null) o.WriteLine("gui: " + StandIn.GuiText);
         return o.ToString();

@@ -17,7 +17,7 @@ public static class Scenes
     }
     static GameObject Go(string name, GameObject parent, bool active = true) { return Go(name, parent.transform, active); }
     static Text Txt(string name, GameObject parent, string text = "") { var t = Go(name, parent).AddComponent<Text>(); t.text = text; return t; }
-    static Image Img(string name, GameObject parent) { return Go(name, parent).AddComponent<Image>(); }
+    static Image Img(string name, GameObject parent, string art = null) { var i = Go(name, parent).AddComponent<Image>(); if (art != null) i.sprite = Art(art); return i; }
     static GameObject Panel(string name, GameObject parent, bool shown = false, bool active = true)
     {
         var g = Go(name, parent, active);
@@ -92,8 +92,8 @@ public static class Scenes
         Panel("Cover", canvas);
         var setting = Panel("Setting", canvas);
         var cover = Go("CoverCtrl", canvas).AddComponent<global::Cover>();
-        cover.sound = Go("SoundToggle", setting).AddComponent<Toggle>();
-        cover.music = Go("MusicToggle", setting).AddComponent<Toggle>();
+        cover.sound = StandIn.Wire(Go("SoundToggle", setting).AddComponent<Toggle>(), cover, "OnSound");
+        cover.music = StandIn.Wire(Go("MusicToggle", setting).AddComponent<Toggle>(), cover, "OnMusic");
         // The ad, link and push objects live on the cover.
         Go("AdsHandler").AddComponent<AdsHandler>();
         Go("NativeGCMListener").AddComponent<NativeGCMListener>();
@@ -146,13 +146,13 @@ public static class Scenes
         var card = Go("SceneCard", canvas, false);
         var button = card.AddComponent<SceneButton>();
         button.sceneName = Txt("SceneName", card);
-        button.needCoin = Txt("NeedCoin", card);
-        button.needMoney = Txt("NeedMoney", card);
         button.view = Img("View", card);
-        button.lockImage = Img("Lock", card);
+        button.lockImage = Img("Lock", card, "UI/lock");
         button.outLine = Img("OutLine", card);
         button.buyButton = StandIn.Wire(Go("BuyButton", card), button, "OnBuy").gameObject;
         button.buyButton2 = StandIn.Wire(Go("BuyButton2", card), button, "OnBuyByRealMoney").gameObject;
+        button.needCoin = Txt("NeedCoin", button.buyButton);
+        button.needMoney = Txt("NeedMoney", button.buyButton2);
         button.tapToEnter = Img("TapToEnter", card);
         button.zoomInPosition = centre;
         button.zoomOutPosition = side;
@@ -176,7 +176,7 @@ public static class Scenes
         var canvas = Go("Canvas");
         var cam = Go("Main Camera").AddComponent<Camera>();
         Go("CameraPoint", canvas).AddComponent<ShowCarCameraInfo>().targetPosition = new Vector3(0, 2, -6);
-        Panel("CarLock", canvas);
+        var carLock = Panel("CarLock", canvas);
         Panel("UpgradeButton", canvas);
         Panel("PaintBanner", canvas);
         Panel("WheelBanner", canvas);
@@ -187,9 +187,9 @@ public static class Scenes
         var garage = Go("Garage", canvas).AddComponent<global::Garage>();
         garage.busSpace = Go("BusSpace").transform;
         garage.ccamera = cam.transform;
-        garage.rightButton = StandIn.Wire(Go("RightButton", canvas), garage, "OnRight").gameObject;
-        garage.leftButton = StandIn.Wire(Go("LeftButton", canvas), garage, "OnLeft").gameObject;
-        garage.carNeedMoney = Txt("CarNeedMoney", canvas);
+        garage.rightButton = StandIn.Wire(Img("RightButton", canvas, "UI/right").gameObject, garage, "OnRight").gameObject;
+        garage.leftButton = StandIn.Wire(Img("LeftButton", canvas, "UI/left").gameObject, garage, "OnLeft").gameObject;
+        garage.carNeedMoney = Txt("CarNeedMoney", carLock);
         garage.paints = Items(canvas, "Paint", ItemBuyButton.ItemType.paint);
         garage.wheels = Items(canvas, "Wheel", ItemBuyButton.ItemType.wheel);
         garage.borads = Items(canvas, "Board", ItemBuyButton.ItemType.board);
@@ -216,10 +216,10 @@ public static class Scenes
         var item = Go(kind + "Item", list.gameObject, false);
         var button = item.AddComponent<ItemBuyButton>();
         button.type = type;
-        button.paintColor = Img("Color", item);
+        button.paintColor = Img("Color", item, type == ItemBuyButton.ItemType.paint ? "UI/swatch" : null);
         button.button = item.AddComponent<Image>();
-        button.carlock = Img("Lock", item);
-        button.needmoney = Txt("NeedMoney", item);
+        button.carlock = Img("Lock", item, "UI/lock");
+        button.needmoney = Txt("NeedMoney", button.carlock.gameObject);
         list.copyobj = item;
         return list;
     }
@@ -240,9 +240,9 @@ public static class Scenes
             day.day = Txt("DayText", g, "DAY " + (i + 1));
             day.image = Img("Coin", g);
             day.money = Txt("Money", g);
-            day.hasImage = Img("Got", g);
+            day.hasImage = Img("Got", g, "UI/got");
             day.hasImage.enabled = false;
-            day.today = Img("Today", g);
+            day.today = Img("Today", g, "UI/today");
             day.today.gameObject.SetActive(false);
             day.sound = new AudioClip { name = "coins" };
             ctrl.list[i] = day;
@@ -256,8 +256,8 @@ public static class Scenes
         var icon = Go("LevelIcon", canvas, false);
         var li = icon.AddComponent<LevelIcon>();
         li.levelText = Txt("LevelText", icon);
-        li.lockimage = Img("Lock", icon);
-        li.lockimage2 = Img("Lock2", icon);
+        li.lockimage = Img("Lock", icon, "UI/lock");
+        li.lockimage2 = Img("Lock2", icon, "UI/lock");
         li.star = Img("Stars", icon);
         li.stars = new[] { Img("Star1", icon), Img("Star2", icon), Img("Star3", icon) };
         li.lightStar = Art("UI/star_light");
@@ -439,9 +439,9 @@ public static class Scenes
         Go("RockSpot", g).AddComponent<Replace>().replaceObj = Resources.Load<GameObject>("Props/Rock");
         var car = Go("RideCar", g);
         car.AddComponent<VehicleController>();
-        var up = Box("GoUpTriger", g).gameObject.AddComponent<GoUpTriger>();
-        up.car = car;
-        Box("RideTriger", g).gameObject.AddComponent<RideTriger>().car = car;
+        // One ride trigger a car: map1's levels have GoUpTriger, map2's RideTriger.
+        if (n <= 3) Box("GoUpTriger", g).gameObject.AddComponent<GoUpTriger>().car = car;
+        else Box("RideTriger", g).gameObject.AddComponent<RideTriger>().car = car;
         Box("StoneTrigger", g).gameObject.AddComponent<CubeTrriger>();
         Box("Cube 2", g);
         Go("MotorMissionPoint", g).AddComponent<MotorMissionPoint>();

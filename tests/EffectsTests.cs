@@ -78,7 +78,7 @@ public class EffectsTests : Game
     public void AStoneInTheTriggerCountsForTheMission()
     {
         StartLevel(1);
-        Run("touch StoneTrigger RideTriger");
+        Run("touch StoneTrigger GoUpTriger");
         Assert.Contains("text StoneMissionNumber: 0/1", Screen());
         Run("touch StoneTrigger \"Cube 2\"");
         Assert.Contains("text StoneMissionNumber: 1/1", Screen());

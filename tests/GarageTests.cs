@@ -63,7 +63,11 @@ public class GarageTests : Game
         Assert.Equal(1700, User.money);
         Assert.Equal("wheel2", Find<Garage>().GetNowCar().nowwheel.Key);
         Assert.Equal("CarTex/loader_wheel2", GameObject.Find("ShowLoader1(Clone)").GetComponent<PartyBus>().wheel.GetTexture("_MainTex").name);
-        Run("click BoardItem(Clone)/ItemBuyButton.OnClick");
+        Run("click BoardItem(Clone)#2/ItemBuyButton.OnClick");
+        Assert.Contains("text InfoText: Do you wanna unlock this breast board?", Screen());
+        Run("click InfoWindowsCtrl.OnYes");
+        Assert.Equal(1200, User.money);
+        Assert.DoesNotContain("text NeedMoney: 500", Screen());
         Assert.True(Logged("Sound WheelUpdate"));
     }
 

@@ -146,10 +146,9 @@ public class LevelTests : Game
     public void TheMapsTexturesLightAndTheCoinCounterFollowTheData()
     {
         User.nowScene = "map2";
-        var rule = StartLevel(4);
-        var changer = Find<SceneChanger>();
-        Assert.Equal("SceneTex/road2", changer.road.GetTexture("_MainTex").name);
-        Assert.Equal(0.7f, GameObject.Find("Directional light").GetComponent<Light>().intensity, 3);
+        StartLevel(4);
+        Assert.Contains("material road: SceneTex/road2", Screen());
+        Assert.Contains("light: 0.70", Screen());
         Assert.Equal(1, SceneChanger.index);
         Open("Garage");
         User.money = 4321;

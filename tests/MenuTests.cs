@@ -45,11 +45,13 @@ public class MenuTests : Game
     [Fact]
     public void CoverSwitchesSettingsAndPlayThroughHelp()
     {
-        Run("click Cover.OnSound false", "click Cover.OnMusic false", "click Cover.OnSetting");
+        Run("click Cover.OnSetting", "wait 0.5", "tap SoundToggle", "tap MusicToggle");
         Assert.Contains("panel Setting: shown", Screen());
+        Assert.Contains("toggle SoundToggle: off", Screen());
         Run("click Cover.OnSetting");
         Assert.Contains("panel Setting: hidden", Screen());
         Restart();
+        Run("click Cover.OnSetting", "wait 0.5");
         Assert.Contains("toggle SoundToggle: off", Screen());
         Assert.Contains("toggle MusicToggle: off", Screen());
         MasterAudio.PlaySound("Buy");

@@ -36,6 +36,7 @@ public class RulesTests : Game
         rule.gameObject.SendMessage("ShowWinUI");
         Assert.Equal(2000 + 100 + 3000, User.money);
         Assert.Equal(2, Main.Sington().GetNowLevelData(1).nowStars);
+        Run("wait 0.5");
         Assert.Contains("text StarCount: x1", Screen());
         Assert.Contains("text TimeBonus: 3000", Screen());
         rule.time = 50;

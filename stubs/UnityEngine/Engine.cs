@@ -252,19 +252,19 @@ namespace UnityEngine
             foreach (var b in Engine.components.OfType<MonoBehaviour>().ToList()) if (!b.destroyed) Engine.Call(b, "OnApplicationPause", new object[] { paused });
         }
 
-        /// <summary>Puts a Button on the object, its click wired to that method as the inspector would.</summary>
-        public static Button Wire(GameObject g, MonoBehaviour target, string method)
+        /// <summary>Wires a button's click, or a toggle's change, to that method, as the inspector would.</summary>
+        public static T Wire<T>(T control, MonoBehaviour target, string method) where T : Selectable
         {
-            var b = g.AddComponent<Button>();
-            b.clickTarget = target;
-            b.clickMethod = method;
-            return b;
+            control.callTarget = target;
+            control.callMethod = method;
+            return control;
         }
+        public static Button Wire(GameObject g, MonoBehaviour target, string method) { return Wire(g.AddComponent<Button>(), target, method); }
 
         /// <summary>The live buttons whose click is wired to that method of that component, active or not.</summary>
         public static List<Button> ButtonsFor(MonoBehaviour target, string method)
         {
-            return Objects.SelectMany(g => g.GetComponents<Button>()).Where(b => b.clickTarget == target && b.clickMethod == method).ToList();
+            return Objects.SelectMany(g => g.GetComponents<Button>()).Where(b => b.callTarget == target && b.callMethod == method).ToList();
         }
 
         public static IEnumerable<GameObject> Objects { get { return Engine.objects.Where(g => g.live).ToList(); } }

@@ -140,7 +140,8 @@ namespace UnityEngine
         /// <summary>The network answers at once here: the first look waits for the reply (10 s at most).</summary>
         public bool isDone { get { ((System.IAsyncResult)task).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(10)); return true; } }
         public string error { get { return task.IsFaulted ? task.Exception.InnerException.Message : null; } }
-        public byte[] bytes { get { task.Wait(TimeSpan.FromSeconds(10)); return task.Status == TaskStatus.RanToCompletion ? task.Result : new byte[0]; } }
+        /// <summary>Empty when the request failed; error then says why.</summary>
+        public byte[] bytes { get { return isDone && task.Status == TaskStatus.RanToCompletion ? task.Result : new byte[0]; } }
         public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
         public Texture2D texture { get { var t = new Texture2D(1, 1) { name = url }; t.LoadImage(bytes); return t; } }
         public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }

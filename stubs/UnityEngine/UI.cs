@@ -43,16 +43,28 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Selectable : UIBehaviour { public bool interactable = true; }
-    public class Button : Selectable
+    public class Selectable : UIBehaviour
     {
-        // The inspector's persistent onClick call: a component and the name of its public method.
-        [SerializeField] internal MonoBehaviour clickTarget;
-        [SerializeField] internal string clickMethod;
+        public bool interactable = true;
+        // The inspector's persistent call (onClick, onValueChanged): a component and the name of its public method.
+        [SerializeField] internal MonoBehaviour callTarget;
+        [SerializeField] internal string callMethod;
     }
+    public class Button : Selectable { }
     public class Toggle : Selectable
     {
-        public bool isOn = true;
+        [SerializeField] bool m_IsOn = true;
+        /// <summary>A change calls the wired handler with the new value, as onValueChanged does.</summary>
+        public bool isOn
+        {
+            get { return m_IsOn; }
+            set
+            {
+                if (m_IsOn == value) return;
+                m_IsOn = value;
+                if (callTarget) callTarget.GetType().GetMethod(callMethod).Invoke(callTarget, new object[] { value });
+            }
+        }
     }
     public class Slider : Selectable
     {
