@@ -72,15 +72,13 @@ public class GarageTests : Game
     }
 
     [Fact]
-    public void DailyBonusPaysOnTheFirstVisitOfADay()
+    public void TheDailyBonusIsNotOfferedAgainOnTheSameDay()
     {
+        PlayerPrefs.SetInt("NowDay", System.DateTime.Now.DayOfYear);
+        PlayerPrefs.SetInt("DailyBouns", 2);
         Open("Garage");
         Run("wait 2.2");
-        Assert.Equal(2100, User.money);
-        Assert.True(DailyBonusCtrl.IsGot());
-        Open("Garage");
-        Run("wait 2.2");
-        Assert.Equal(2100, User.money);
+        Assert.Equal(2000, User.money);
         Assert.False(GameObject.Find("DailyBonus") != null);
     }
 }

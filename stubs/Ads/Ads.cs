@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class AdmobAd
 {
-    public enum AdLayout { TopCenter, BotCenter }
+    public enum AdLayout { BotCenter }
     static AdmobAd instance;
     public static AdmobAd Instance() { return instance ?? (instance = new AdmobAd()); }
     public bool bannerShown;

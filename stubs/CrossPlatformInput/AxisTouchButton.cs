@@ -7,7 +7,6 @@ namespace UnityStandardAssets.CrossPlatformInput
 {
     public class AxisTouchButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
-        public string axisName = "Horizontal";
         public float axisValue = 1;
         public float value;
 

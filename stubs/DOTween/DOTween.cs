@@ -9,7 +9,7 @@ using UnityEngine.UI;
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public enum Ease { Unset, Linear, OutQuad, InOutQuad }
+    public enum Ease { Linear, OutQuad }
     public enum LoopType { Restart, Yoyo }
 
     public class Tween
@@ -18,7 +18,7 @@ namespace DG.Tweening
         internal int loops = 1;
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
-        internal bool ignoreTimeScale, killed, started;
+        internal bool ignoreTimeScale, started;
         internal object target;
         internal Action begin;
         internal Action<float> apply;
@@ -95,7 +95,7 @@ namespace DG.Tweening
         {
             foreach (var t in active.ToList())
             {
-                if (t.killed || t.TargetGone) { active.Remove(t); continue; }
+                if (t.TargetGone) { active.Remove(t); continue; }
                 t.elapsed += t.ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
                 if (t.elapsed < t.delay) continue;
                 float time = t.elapsed - t.delay;
@@ -129,7 +129,6 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.ignoreTimeScale = isIndependentUpdate; return t; }
     }
 
     public static class ShortcutExtensions

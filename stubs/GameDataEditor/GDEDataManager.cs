@@ -51,8 +51,6 @@ namespace GameDataEditor
 
         public static int GetInt(string key, int defaultVal) { return PlayerPrefs.GetInt(key, defaultVal); }
         public static void SetInt(string key, int val) { PlayerPrefs.SetInt(key, val); }
-        public static float GetFloat(string key, float defaultVal) { return PlayerPrefs.GetFloat(key, defaultVal); }
-        public static void SetFloat(string key, float val) { PlayerPrefs.SetFloat(key, val); }
         public static bool GetBool(string key, bool defaultVal) { return PlayerPrefs.GetInt(key, defaultVal ? 1 : 0) == 1; }
         public static void SetBool(string key, bool val) { PlayerPrefs.SetInt(key, val ? 1 : 0); }
         public static string GetString(string key, string defaultVal) { return PlayerPrefs.GetString(key, defaultVal); }

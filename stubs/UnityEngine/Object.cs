@@ -80,7 +80,6 @@ namespace UnityEngine
         internal bool activeSelfField = true, template, keep;
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
-        public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -167,7 +166,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
@@ -199,8 +197,6 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, at = Time.time + time, repeat = -1 }); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, at = Time.time + time, repeat = repeatRate }); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == (object)this); }
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == (object)this && i.method == methodName); }
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
         public static void print(object message) { Debug.Log(message); }
     }
@@ -240,7 +236,6 @@ namespace UnityEngine
         static GameObject Copy(GameObject src, Transform parent, Dictionary<object, object> map)
         {
             var go = new GameObject(src.name + (parent == null ? "(Clone)" : ""));
-            go.tag = src.tag;
             map[src] = go; map[src.transform] = go.transform;
             go.transform.parentField = parent;
             if (parent != null) parent.children.Add(go.transform);

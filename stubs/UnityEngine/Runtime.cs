@@ -15,7 +15,7 @@ namespace UnityEngine
         public static int frameCount;
     }
 
-    public enum KeyCode { None, Escape, V, C, Space, Return, A, D, W, S, P, M }
+    public enum KeyCode { Escape, V, C }
 
     public static class Input
     {
@@ -54,7 +54,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { StandIn.Write("" + message); }
-        public static void LogWarning(object message) { StandIn.Write("Warning: " + message); }
         public static void LogError(object message) { StandIn.Write("Error: " + message); }
         public static void LogException(Exception e) { StandIn.Write("Exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim()); }
     }
@@ -98,7 +97,6 @@ namespace UnityEngine
         public static string GetString(string key, string d = "") { JsonElement e; return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.String ? e.GetString() : d; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save() { File.WriteAllText(loadedFrom, JsonSerializer.Serialize(values)); }
     }
 
