@@ -168,7 +168,7 @@ public static class Host
     }
 
     /// <summary>What a player would see: the scene, money, the level's camera, vehicle, light and materials,
-    /// each active text, image, slider, toggle and panel not at zero scale, and each panel's state.</summary>
+    /// each active text, image, slider, toggle and load not at zero scale, and each panel's state.</summary>
     public static string Screen()
     {
         var o = new StringWriter();
