@@ -82,8 +82,12 @@ public class CarParkUICtrl : MonoBehaviour
     }
 
     #region //UI相关切换
+    private Tween closePauseCall;
     public void OpenPause()
     {
+        // A reopen within the close's second cancels its pending deactivation.
+        if (closePauseCall != null)
+            closePauseCall.Kill();
         pause.SetActive(true);
         UITween.ShowTween("Pause");
     }
@@ -92,9 +96,8 @@ public class CarParkUICtrl : MonoBehaviour
      
         UITween.HideTween("Pause");
        
-        // Deactivation waits one second so the hide tween can play out first; reopening within
-        // that second can be undone when the delayed call fires.
-        DOVirtual.DelayedCall(1.0f, delegate ()
+        // Deactivation waits one second so the hide tween can play out first.
+        closePauseCall = DOVirtual.DelayedCall(1.0f, delegate ()
         {
             pause.SetActive(false);
         });
@@ -426,9 +429,9 @@ public class CarParkUICtrl : MonoBehaviour
     }
     public void ToggleLoaderSliderControl(bool flag,bool ignorePreState)
     {
-        // Without ignorePreState, the call only acts when flag already equals the current state; a
-        // call that differs from the stored state does nothing.
-        if (currentSliderControlState == flag||ignorePreState)
+        // Without ignorePreState, the call only acts when flag differs from the current state; a
+        // call that repeats the stored state does nothing.
+        if (currentSliderControlState != flag||ignorePreState)
         {
             currentSliderControlState = flag;
             InitRotations();

@@ -35,7 +35,7 @@ public class DailyBonusCtrl : MonoBehaviour {
             if (index == days-1) { index = -1;
                  PlayerPrefs.SetInt("DailyBouns", -1);
              }
-            if (DateTime.Now.DayOfYear - nowTime == 1)
+            if (DateTime.Now.AddDays(-1).DayOfYear == nowTime)
             {
                 PlayerPrefs.SetInt("NowDay", DateTime.Now.DayOfYear);
                 index++; 

@@ -324,6 +324,7 @@ public class Garage : ZallalinComponent
         UITween.ShowTween("PaintBanner");
         UITween.HideTween("WheelBanner");
         UITween.HideTween("UpgradeBanner");
+        UITween.HideTween("BoardBanner");
         InfoWindowsCtrl.ClearInfo();
 
     }
@@ -338,6 +339,7 @@ public class Garage : ZallalinComponent
         UITween.HideTween("PaintBanner");
         UITween.ShowTween("WheelBanner");
         UITween.HideTween("UpgradeBanner");
+        UITween.HideTween("BoardBanner");
 
     }
 
@@ -351,6 +353,7 @@ public class Garage : ZallalinComponent
         UITween.HideTween("PaintBanner");
         UITween.ShowTween("UpgradeBanner");
         UITween.HideTween("WheelBanner");
+        UITween.HideTween("BoardBanner");
     }
 
     /// <summary>
@@ -360,6 +363,7 @@ public class Garage : ZallalinComponent
     {
         UITween.HideTween("PaintBanner");
         UITween.HideTween("WheelBanner");
+        UITween.HideTween("UpgradeBanner");
         UITween.ShowTween("BoardBanner");
         InfoWindowsCtrl.ClearInfo();
     }

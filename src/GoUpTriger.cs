@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Watches its trigger for occupants and, on the V or C key, fades and then boards or leaves the
-/// linked car by notification.
+/// Watches its trigger for occupants and, on the V or C key while someone is inside, fades and
+/// then boards or leaves the linked car by notification.
 /// </summary>
 public class GoUpTriger : MonoBehaviour
 {
@@ -17,14 +17,14 @@ public class GoUpTriger : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.V))
+        if (havePeople && Input.GetKeyDown(KeyCode.V))
         {
             // DoRide runs by name once the fade reaches full, so the method name must stay in step
             // with this string.
             FadeEffect.DoFade(1, this.gameObject, "DoRide", 0.5f);
             DarkTonic.MasterAudio.MasterAudio.PlaySound("Ride");
         }
-        if (Input.GetKeyDown(KeyCode.C))
+        if (havePeople && Input.GetKeyDown(KeyCode.C))
         {
             FadeEffect.DoFade(1, this.gameObject, "DoUnRide", 0.5f);
             DarkTonic.MasterAudio.MasterAudio.PlaySound("Ride");

@@ -147,6 +147,7 @@ public class ItemBuyButton : MonoBehaviour
             color = Color.white;
             color *= 0.5f;
             color.a = 1;
+            paintColor.color = color;
             paintColor.SetNativeSize();
         }
 

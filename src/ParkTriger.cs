@@ -22,8 +22,9 @@ public class ParkTriger : MonoBehaviour
         if (other.gameObject.name == "ParkCube")
         {
             hitCount--;
-            // Clearing target leaves it empty even if another cube is still inside.
-            target = null;
+            // target stays while another cube is still inside.
+            if (hitCount == 0)
+                target = null;
         }
     }
 }

@@ -15,12 +15,12 @@ public class RideTriger : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.V))
+        if (havePeople && Input.GetKeyDown(KeyCode.V))
         {
             FadeEffect.DoFade(1, this.gameObject, "DoRide", 0.5f);
             DarkTonic.MasterAudio.MasterAudio.PlaySound("Ride");
         }
-        if (Input.GetKeyDown(KeyCode.C))
+        if (havePeople && Input.GetKeyDown(KeyCode.C))
         {
             FadeEffect.DoFade(1, this.gameObject, "DoUnRide", 0.5f);
             DarkTonic.MasterAudio.MasterAudio.PlaySound("Ride");

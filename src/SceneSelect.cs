@@ -74,17 +74,13 @@ public class SceneSelect : MonoBehaviour {
 		nowScene = list[page.nowPage].GetComponent<SceneButton>();
 
 
-		// On page 0 the next button keeps whatever colour it already had.
-		if(page.nowPage !=0)
+		if(nowScene.data.isunlcok)
 		{
-			if(nowScene.data.isunlcok)
-			{
-				nextButton.color = new Color(1f,1f,1f,1f);
-			}
-			else
-			{
-				nextButton.color = new Color(0.5f,0.5f,0.5f,1f);
-			}
+			nextButton.color = new Color(1f,1f,1f,1f);
+		}
+		else
+		{
+			nextButton.color = new Color(0.5f,0.5f,0.5f,1f);
 		}
 
 

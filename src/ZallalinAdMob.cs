@@ -98,7 +98,8 @@ public class ZallalinAdMob : ZallalinComponent
     private bool isbanneron;
     void OnDestroy()
     {
-        AdmobAd.Instance().DestroyBannerAd ();
+        if (isbanneron)
+            AdmobAd.Instance().DestroyBannerAd ();
         isbanneron = false;
     }
 

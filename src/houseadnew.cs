@@ -79,6 +79,8 @@ public class houseadnew : ZallalinComponent
 
         yield return www;
         string[] arr = www.text.Split(new string[] { "-vg-" }, System.StringSplitOptions.None);
+        if (arr.Length < 3)
+            yield break;
 
         bannerurl = arr[1].ToString();
 
@@ -110,6 +112,8 @@ public class houseadnew : ZallalinComponent
 
     IEnumerator makeclick()
     {
+        if (bannerurl == null)
+            yield break;
 
         WWW www = new WWW(bannerurl + "&givelink=1");
 

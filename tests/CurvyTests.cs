@@ -39,7 +39,7 @@ public class CurvyTests
         absolute.Validate(50);
         Assert.Equal(new[] { 5f, 50f }, new[] { absolute.From, absolute.To });
         var unbounded = CurvyRange.Absolute(3, 9);
-        Assert.Equal(new[] { 3f, 3f }, new[] { unbounded.From, unbounded.To });
+        Assert.Equal(new[] { 3f, 9f }, new[] { unbounded.From, unbounded.To });
         Assert.True(new CurvyRange().Equals((object)CurvyRange.Relative(0, 1)));
         Assert.False(absolute.Equals(CurvyRange.Relative(5, 50)));
         Assert.False(absolute.Equals((object)"range"));

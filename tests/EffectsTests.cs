@@ -65,13 +65,27 @@ public class EffectsTests : Game
     {
         StartLevel(1);
         var car = GameObject.Find("RideCar").GetComponent<VehicleController>();
-        Run("key V", "wait 0.5");
+        Run("key V", "wait 1.1");
+        Assert.False(car.isCanUse);
+        Assert.False(Logged("Sound Ride"));
+        Run("touch ParkCube GoUpTriger", "key V", "wait 0.5");
         Assert.False(car.isCanUse);
         Run("wait 0.6");
         Assert.True(car.isCanUse);
         Run("wait 2", "key C", "wait 1.1");
         Assert.False(car.isCanUse);
         Assert.True(Logged("Sound Ride"));
+    }
+
+    [Fact]
+    public void TheRideTriggerOfMap2BoardsOnlyWithSomeoneInside()
+    {
+        StartLevel(4);
+        var car = GameObject.Find("RideCar").GetComponent<VehicleController>();
+        Run("key V", "wait 1.1");
+        Assert.False(car.isCanUse);
+        Run("touch ParkCube RideTriger", "key V", "wait 1.1");
+        Assert.True(car.isCanUse);
     }
 
     [Fact]

@@ -121,6 +121,10 @@ public class LevelTests : Game
         Run("click CarParkGameRule.ChangeToLoader");
         Assert.True(rule.userLoader.canControl && !rule.userCar.canControl);
         Assert.Equal(rule.userLoader.transform.Find("CameraTarget"), rule.followCamera.target);
+        var ui = Find<CarParkUICtrl>();
+        ui.ToggleLoaderSliderControl(false, false);
+        Assert.False(ui.currentSliderControlState);
+        Assert.Equal(Vector3.zero, ui.crankSliderMask.transform.localScale);
     }
 
     [Fact]
@@ -140,6 +144,19 @@ public class LevelTests : Game
         Run("wait 2.2");
         Assert.True(bay.succeed);
         Assert.Contains("panel UnLoadff: shown", Screen());
+    }
+
+    [Fact]
+    public void TheBayHoldsTheTruckWhileOneOfItsTwoCubesIsStillInside()
+    {
+        var rule = StartLevel(1);
+        var second = new GameObject("ParkCube");
+        second.transform.parent = rule.userCar.transform;
+        var bay = GameObject.Find("UnloadBay1").GetComponent<ParkArea>();
+        Run("click CarParkGameRule.ChangeToTruck", "touch ParkCube Bay1Center");
+        StandIn.Trigger(second.AddComponent<BoxCollider>(), bay.center.GetComponent<Collider>(), true);
+        Run("leave ParkCube Bay1Center", "wait 2.5");
+        Assert.True(bay.succeed);
     }
 
     [Fact]

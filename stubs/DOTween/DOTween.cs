@@ -131,6 +131,11 @@ namespace DG.Tweening
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
     }
 
+    public static class TweenExtensions
+    {
+        public static void Kill(this Tween t, bool complete = false) { DOTween.active.Remove(t); }
+    }
+
     public static class ShortcutExtensions
     {
         static Tweener Color(object target, Func<Color> get, Action<Color> set, Color end, float duration)

@@ -284,9 +284,9 @@ namespace FluffyUnderware.Curvy
         /// <returns>New CurvyRange instance</returns>
         public static CurvyRange Absolute(float from, float to)
         {
-            // MaxDistance is still 0 here when Validate clamps To.
+            // MaxDistance starts at To, so Validate leaves the range at its given length.
             CurvyRange res = new CurvyRange(CurvyRange.RangeMode.Absolute, from, to);
-            res.Validate();
+            res.Validate(to);
             return res;
         }
 
