@@ -133,7 +133,7 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        public static void Kill(this Tween t, bool complete = false) { DOTween.active.Remove(t); }
+        public static void Kill(this Tween t) { DOTween.active.Remove(t); }
     }
 
     public static class ShortcutExtensions
